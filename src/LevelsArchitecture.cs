@@ -124,7 +124,7 @@ public class LevelsArchitecture : MonoBehaviour
         {
             GamePlayScript.GetComponent<Gameplay_Script_Handler>().display_objective_dailoug_InGame(middleparking);
             ParkingObjects[Counter].SetActive(true);
-            HeliArrow.GetComponent<LookAtTargetController>().Target = ParkingObjects[Counter].transform;
+            HeliArrow.GetComponent<Arrowm>().target = ParkingObjects[Counter].transform;
           
             Counter++;
             // Levels 1, 2, 3 and 9 keep the same vehicle between spots.
@@ -241,7 +241,7 @@ public class LevelsArchitecture : MonoBehaviour
     {
         GameConstants.vehicleNo = 7;
         Vehicles[GameConstants.vehicleNo].SetActive(true);
-        HeliArrow.GetComponent<LookAtTargetController>().Target = ParkingObjects[0].transform;
+        HeliArrow.GetComponent<Arrowm>().target = ParkingObjects[0].transform;
 
     }
     public void CarActive()
