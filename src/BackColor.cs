@@ -21,6 +21,7 @@ public class BackColor : MonoBehaviour {
 			} else {
 				mats = rend.materials;
 				mats[6] = colors[0];
+				rend.materials = mats;
 			}
 		}
 	}

@@ -21,6 +21,7 @@ public class BackColorchange : MonoBehaviour {
 			} else {
 				mats = rend.materials;
 				mats[3] = colors[0];
+				rend.materials = mats;
 			}
 		}
 	}

@@ -47,6 +47,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
       
         selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
         unlockedLevel_Prefs = PlayerPrefs.GetInt("unlockLevel", 1);
+        soundManagerGamePlayHandler = GetComponent<soundManagerGamePlay>();
+        lts = GetComponent<LevelTimer_System>();
 
         // Resets the time scale, because pausing sets it near zero and a scene reload does not
         // restore it on its own.
@@ -459,7 +461,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
             soundManagerGamePlayHandler.playGp(false);
 
             // Until RateUs is set, the rating prompt appears when the counter is a multiple of 4.
-            // Starting from 1 that is the 3rd, 7th and 11th win. The counter goes up either way.
+            // Starting from 1 and read before it goes up, that is the 4th, 8th and 12th win.
+            // The counter goes up either way.
             if (PlayerPrefs.GetInt("RateUs", 0) == 0)
             {
                 if (PlayerPrefs.GetInt("RateIt", 1) % 4 == 0)
@@ -569,6 +572,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
         soundManagerGamePlayHandler.playButtonClickedSound();
         RateUsDialogue.SetActive(false);
+        PlayerPrefs.SetInt("RateUs", 1);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.vehicletransport&hl=en");
         HelperLevelComplete();
     }

@@ -14,9 +14,11 @@ public class SnowFalling : MonoBehaviour
         // Defaults to level 1 if none was saved.
         if (PlayerPrefs.GetInt("Selected_level", 1) == 2)
         {
+            CommonSettings();
         }
         else if (PlayerPrefs.GetInt("Selected_level", 1) == 8)
         {
+            CommonSettings();
         }
     }
 
