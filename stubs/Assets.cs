@@ -16,18 +16,19 @@ namespace SWS
 
         void Update()
         {
-            if (paused) return;
-            Vector3 next = waypoints[(currentPoint + 1) % waypoints.Length];
-            Vector3 way = next - transform.position;
             float step = speed * Time.deltaTime;
-            if (way.magnitude <= step)
+            for (int i = 0; i < waypoints.Length && !paused; i++)
             {
+                Vector3 next = waypoints[(currentPoint + 1) % waypoints.Length];
+                float left = (next - transform.position).magnitude;
+                if (left > step)
+                {
+                    transform.position = transform.position + (next - transform.position).normalized * step;
+                    return;
+                }
                 transform.position = next;
                 currentPoint = (currentPoint + 1) % waypoints.Length;
-            }
-            else
-            {
-                transform.position = transform.position + way.normalized * step;
+                step -= left;
             }
         }
 

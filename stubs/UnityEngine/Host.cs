@@ -42,14 +42,12 @@ namespace UnityEngine
             for (int i = 0; i < Math.Round(seconds * 30); i++) Frame(1f / 30);
         }
 
-        // Forgets the scene, the stored prefs and the time, as a fresh start of the player.
+        // Forgets the scene and what was asked, as a scene load does; PlayerPrefs stay, as in Unity.
         public static void Reset()
         {
             GameObject.all.Clear();
             routines.Clear();
             Asked.Clear();
-            PlayerPrefs.DeleteAll();
-            now = 0;
             Time.timeScale = 1;
         }
 
