@@ -47,7 +47,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
-        public static float time { get { return (float)Host.now; } }
     }
 
     public enum KeyCode { Escape }
