@@ -22,6 +22,12 @@ public static class GameplayScene
         return g;
     }
 
+    // The objective dialogue's text, where Gameplay_Script_Handler writes it.
+    public static string Objective(Gameplay_Script_Handler game)
+    {
+        return game.objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text;
+    }
+
     static AudioSource Sound(GameObject g)
     {
         return g.AddComponent<AudioSource>();

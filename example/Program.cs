@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The start: does the part of Unity and of the player. Stores the chosen level as the level menu
@@ -8,18 +7,14 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    static void Until(Func<bool> done)
+    // Runs frames until done, failing after a minute in which nothing happened.
+    public static void Until(Func<bool> done)
     {
         for (int frame = 0; !done(); frame++)
         {
             if (frame > 30 * 60) throw new TimeoutException("nothing happened for a minute");
             Host.Frame(1f / 30);
         }
-    }
-
-    static string Objective(Gameplay_Script_Handler game)
-    {
-        return game.objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text;
     }
 
     public static void Main(string[] args)
@@ -29,7 +24,7 @@ public static class Program
         Gameplay_Script_Handler game = GameplayScene.Build();
 
         Until(() => game.objective_dailoug.activeSelf);
-        Console.WriteLine("Objective: " + Objective(game));
+        Console.WriteLine("Objective: " + GameplayScene.Objective(game));
         game.Ok_dailoug_pressed();
 
         LevelsArchitecture la = game.totalLevels[level].GetComponent<LevelsArchitecture>();
@@ -41,7 +36,7 @@ public static class Program
             la.Parking_Done(last);
             if (!last)
             {
-                Console.WriteLine("Objective: " + Objective(game));
+                Console.WriteLine("Objective: " + GameplayScene.Objective(game));
                 game.Ok_dailoug_pressed();
             }
         }

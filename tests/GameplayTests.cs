@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The tests share the engine's static state (PlayerPrefs, Time, the live objects): one at a time.
@@ -30,11 +29,6 @@ public class GameplayTests
         return game.totalLevels[game.selectedLevel_Prefs].GetComponent<LevelsArchitecture>();
     }
 
-    static string Objective(Gameplay_Script_Handler game)
-    {
-        return game.objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text;
-    }
-
     static soundManagerGamePlay Sounds(Gameplay_Script_Handler game)
     {
         return game.GetComponent<soundManagerGamePlay>();
@@ -56,7 +50,7 @@ public class GameplayTests
         Assert.False(game.objective_dailoug.activeSelf);
         Host.Run(0.2f);
         Assert.True(game.objective_dailoug.activeSelf);
-        Assert.Equal("Seek adventure in the desert before you park on the spot!", Objective(game));
+        Assert.Equal("Seek adventure in the desert before you park on the spot!", GameplayScene.Objective(game));
         Assert.False(la.Rcccontrol.activeSelf);
         Host.Run(1);
         Assert.True(la.Rcccontrol.activeSelf);
@@ -122,7 +116,7 @@ public class GameplayTests
     // Plays the level to its objective, presses OK and parks on the first spot.
     static LevelsArchitecture ParkOnFirstSpot(Gameplay_Script_Handler game)
     {
-        while (!game.objective_dailoug.activeSelf) Host.Frame(1f / 30);
+        Program.Until(() => game.objective_dailoug.activeSelf);
         game.Ok_dailoug_pressed();
         Level(game).Parking_Done(false);
         return Level(game);
@@ -134,7 +128,7 @@ public class GameplayTests
         Gameplay_Script_Handler game = Start(1);
         LevelsArchitecture la = ParkOnFirstSpot(game);
         Assert.True(game.objective_dailoug.activeSelf);
-        Assert.Equal(la.middleparking, Objective(game));
+        Assert.Equal(la.middleparking, GameplayScene.Objective(game));
         Assert.True(game.GetComponent<TimeScript>().Stop);
         Assert.True(la.ParkingObjects[1].activeSelf);
         Assert.Same(la.ParkingObjects[1].transform, la.HeliArrow.GetComponent<Arrowm>().target);
