@@ -41,9 +41,9 @@ public class LevelTimer_System : MonoBehaviour {
             }
             directionalLight.transform.Rotate((Time.deltaTime / dividingFactor), 0, 0);
             
-            // An exact float test, so toggle_sunlight is set only if the rotation lands on exactly
-            // 90.
-            if (directionalLight.transform.eulerAngles.x == 90)
+            // Past the vertical the read-back X angle folds back below 90, so toggle_sunlight is set
+            // on the first frame that the angle falls.
+            if (localEulerAngles.x < 90 && directionalLight.transform.eulerAngles.x < localEulerAngles.x)
             {
                 toggle_sunlight = true;
             }

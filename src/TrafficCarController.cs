@@ -49,6 +49,7 @@ public class TrafficCarController : MonoBehaviour {
 	public void StopMoving(){
 			isDriving=false;
 			car.Pause(0f);
+			StopAllCoroutines();
 	}
 	public void StartMoving(){
 			isDriving=true;

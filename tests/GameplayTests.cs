@@ -361,8 +361,8 @@ public class GameplayTests
         Host.Run(1);
         Assert.True(light.intensity > 1);
         Assert.True(sun.eulerAngles.x > angle);
-        // Past the top the light goes down and, below the horizon, dims.
-        Host.Run(20);
+        // Past the vertical (90) the light dims.
+        Host.Run(3);
         float brightest = light.intensity;
         Host.Run(1);
         Assert.True(light.intensity < brightest);

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        class Routine { public IEnumerator body; public double due; public int frame; }
+        class Routine { public IEnumerator body; public MonoBehaviour owner; public double due; public int frame; }
         static readonly List<Routine> routines = new List<Routine>();
         internal static double now;
         internal static int frameCount;
@@ -32,7 +32,7 @@ namespace UnityEngine
             foreach (MonoBehaviour m in Live())
                 if (m.startDone && m.gameObject.activeInHierarchy && m.enabled) Call(m, "Update", null);
             foreach (Routine r in routines.ToArray())
-                if (r.frame < frameCount && r.due <= now) { routines.Remove(r); Resume(r.body); }
+                if (r.frame < frameCount && r.due <= now) { routines.Remove(r); Resume(r.body, r.owner); }
             keysDown.Clear();
         }
 
@@ -75,11 +75,16 @@ namespace UnityEngine
                 if (g.transform.GetChild(i).gameObject.activeSelf) Awaken(g.transform.GetChild(i).gameObject);
         }
 
-        internal static void Resume(IEnumerator body)
+        internal static void Resume(IEnumerator body, MonoBehaviour owner)
         {
             if (!body.MoveNext()) return;
             WaitForSeconds wait = body.Current as WaitForSeconds;
-            routines.Add(new Routine { body = body, due = now + (wait == null ? 0 : wait.seconds), frame = frameCount });
+            routines.Add(new Routine { body = body, owner = owner, due = now + (wait == null ? 0 : wait.seconds), frame = frameCount });
+        }
+
+        internal static void Stop(MonoBehaviour owner)
+        {
+            routines.RemoveAll(r => r.owner == owner);
         }
 
         internal static object Call(Component c, string methodName, object value)

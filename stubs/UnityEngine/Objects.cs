@@ -90,12 +90,17 @@ namespace UnityEngine
         // Runs up to the first yield at once; Host resumes the rest on later frames.
         public void StartCoroutine(IEnumerator routine)
         {
-            Host.Resume(routine);
+            Host.Resume(routine, this);
         }
 
         public void StartCoroutine(string methodName)
         {
             StartCoroutine((IEnumerator)Host.Call(this, methodName, null));
+        }
+
+        public void StopAllCoroutines()
+        {
+            Host.Stop(this);
         }
 
         public static void print(object message)
