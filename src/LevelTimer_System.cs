@@ -28,10 +28,10 @@ public class LevelTimer_System : MonoBehaviour {
         
         if (limitTill_now)
         {
-            Vector3 localEulerAngles = directionalLight.transform.eulerAngles;
+            Vector3 anglesBeforeTurn = directionalLight.transform.eulerAngles;
             // Brightens while the light's X angle is below 90 and before toggle_sunlight is set;
             // after that it only dims.
-            if (localEulerAngles.x < 90 && !toggle_sunlight)
+            if (anglesBeforeTurn.x < 90 && !toggle_sunlight)
             {
                 directionalLight.GetComponent<Light>().intensity += factor_ForIntensity;
             }
@@ -43,7 +43,7 @@ public class LevelTimer_System : MonoBehaviour {
             
             // Past the vertical the read-back X angle folds back below 90, so toggle_sunlight is set
             // on the first frame that the angle falls.
-            if (localEulerAngles.x < 90 && directionalLight.transform.eulerAngles.x < localEulerAngles.x)
+            if (anglesBeforeTurn.x < 90 && directionalLight.transform.eulerAngles.x < anglesBeforeTurn.x)
             {
                 toggle_sunlight = true;
             }
