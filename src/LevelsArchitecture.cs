@@ -165,7 +165,7 @@ public class LevelsArchitecture : MonoBehaviour
             Helicontrol.SetActive(true);
             Rcccontrol.SetActive(false);
             RcMainCam.SetActive(false);
-            Helicopter.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+            Helicopter.transform.GetChild(0).gameObject.SetActive(true);
         }
         resetButton.SetActive(false);
     }
@@ -235,7 +235,7 @@ public class LevelsArchitecture : MonoBehaviour
         bikeCam.target = Vehicles[GameConstants.vehicleNo].transform;
         bikeCam.StartCam();
         Vehicles[GameConstants.vehicleNo].transform.position = truckspawn.position;
-        Vehicles[GameConstants.vehicleNo].transform.eulerAngles = truckspawn.transform.eulerAngles;
+        Vehicles[GameConstants.vehicleNo].transform.eulerAngles = truckspawn.eulerAngles;
     }
     public void HelicopterActive()
     {
@@ -265,7 +265,7 @@ public class LevelsArchitecture : MonoBehaviour
         }
         Vehicles[GameConstants.vehicleNo].SetActive(true);
         Vehicles[GameConstants.vehicleNo].transform.position = truckspawn.position;
-        Vehicles[GameConstants.vehicleNo].transform.eulerAngles = truckspawn.transform.eulerAngles;
+        Vehicles[GameConstants.vehicleNo].transform.eulerAngles = truckspawn.eulerAngles;
         StartCoroutine(CameraAnim());
     }
 }
