@@ -5,7 +5,7 @@ using Xunit;
 // The tests share the engine's static state (PlayerPrefs, Time, the live objects): one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 1 to 13 on the gameplay scene that example/ builds.
+// The gameplay scene as example/ builds it.
 public class GameplayTests
 {
     // Loads the gameplay scene on the given level, keeping PlayerPrefs, and runs its first frame.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 14 to 22: the level props on the few objects each script reads, with triggers delivered as
+// The level props, on the few objects each script reads, with triggers delivered as
 // the engine delivers them.
 public class PropTests
 {
